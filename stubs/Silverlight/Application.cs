@@ -1,0 +1,40 @@
+// Stand-in for Silverlight's Application and Deployment, written from their callers. The plug-in's
+// side (Start) is what the browser plug-in does with the app.
+namespace System.Windows
+{
+    public class Application
+    {
+        public event EventHandler<StartupEventArgs> Startup;
+        public event EventHandler Exit;
+        public event EventHandler<ApplicationUnhandledExceptionEventArgs> UnhandledException;
+
+        public UIElement RootVisual { get; set; }
+
+        public static void LoadComponent(object component, Uri resourceLocator) => Xaml.Load(component, resourceLocator);
+
+        public void Start() => Startup?.Invoke(this, new StartupEventArgs());
+    }
+
+    public class StartupEventArgs : EventArgs
+    {
+    }
+
+    public class ApplicationUnhandledExceptionEventArgs(Exception exceptionObject) : EventArgs
+    {
+        public Exception ExceptionObject { get; } = exceptionObject;
+        public bool Handled { get; set; }
+    }
+
+    public class Deployment
+    {
+        public static Deployment Current { get; } = new Deployment();
+        public Dispatcher Dispatcher { get; } = new Dispatcher();
+    }
+
+    public class Dispatcher
+    {
+        internal Queue<Action> Queue { get; } = new Queue<Action>();
+
+        public void BeginInvoke(Action a) => Queue.Enqueue(a);
+    }
+}
