@@ -1,5 +1,5 @@
 // Stand-in for Silverlight's Application and Deployment, written from their callers. The plug-in's
-// side (Start) is what the browser plug-in does with the app.
+// side (Start, Run, Stop) is what the browser plug-in does with the app; the host calls it.
 namespace System.Windows
 {
     public class Application
@@ -13,6 +13,11 @@ namespace System.Windows
         public static void LoadComponent(object component, Uri resourceLocator) => Xaml.Load(component, resourceLocator);
 
         public void Start() => Startup?.Invoke(this, new StartupEventArgs());
+
+        public void Stop() => Exit?.Invoke(this, EventArgs.Empty);
+
+        /// <summary>Runs the app's code for one input.</summary>
+        public void Run(Action input) => input();
     }
 
     public class StartupEventArgs : EventArgs
