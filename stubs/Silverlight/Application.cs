@@ -12,12 +12,36 @@ namespace System.Windows
 
         public static void LoadComponent(object component, Uri resourceLocator) => Xaml.Load(component, resourceLocator);
 
-        public void Start() => Startup?.Invoke(this, new StartupEventArgs());
+        public void Start() => Run(() => Startup?.Invoke(this, new StartupEventArgs()));
 
         public void Stop() => Exit?.Invoke(this, EventArgs.Empty);
 
-        /// <summary>Runs the app's code for one input.</summary>
-        public void Run(Action input) => input();
+        /// <summary>
+        /// Runs the app's code for one input, then what it queued on the dispatcher. An exception
+        /// that escapes goes to UnhandledException; unless a handler marks it handled, it stops the plug-in.
+        /// </summary>
+        public void Run(Action input)
+        {
+            Guard(input);
+            var queue = Deployment.Current.Dispatcher.Queue;
+            while (queue.Count > 0)
+                Guard(queue.Dequeue());
+        }
+
+        private void Guard(Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception ex)
+            {
+                var e = new ApplicationUnhandledExceptionEventArgs(ex);
+                UnhandledException?.Invoke(this, e);
+                if (!e.Handled)
+                    throw;
+            }
+        }
     }
 
     public class StartupEventArgs : EventArgs

@@ -118,5 +118,20 @@ namespace Plat15Teen.Tests
             app.Run(() => howto.IsExpanded = !howto.IsExpanded);
             Assert.Equal((200.0, 220.0), (page.Width, page.Height));
         }
+
+        [Fact]
+        public void AnUnhandledErrorIsHandledAndReportedToTheBrowserAfterItsHandler()
+        {
+            Box("Cell1").KeyUp += (sender, e) => throw new InvalidOperationException("bad \"key\"\r\nnext line");
+            string duringHandler = null;
+            app.UnhandledException += (sender, e) => duringHandler = output.ToString();
+            Click("Cell1");
+            app.Run(() => Box("Cell1").RaiseKeyUp(Key.Up));
+            Assert.DoesNotContain("Eval", duringHandler);
+            string[] reports = output.ToString().Split("[browser Eval] ").Skip(1).ToArray();
+            Assert.StartsWith(@"throw new Error(""Unhandled Error in Silverlight 2 Application bad 'key'\nnext line", Assert.Single(reports));
+            Type("Cell1", "8");
+            Assert.Equal("8", Box("RowSum1").Text);
+        }
     }
 }
