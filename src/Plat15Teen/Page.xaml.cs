@@ -33,39 +33,39 @@ namespace Plat15Teen
                         // Each case compares the edited cell with the other eight so that the grid
                         // holds distinct values. When a duplicate is found, the new entry is
                         // cleared rather than the older cell.
-                        if (checkDup(val((TextBox)sender), val(Cell2), val(Cell3), val(Cell4), val(Cell5), val(Cell6), val(Cell7), val(Cell8), val(Cell9)))
+                        if (checkDup(val(t), val(Cell2), val(Cell3), val(Cell4), val(Cell5), val(Cell6), val(Cell7), val(Cell8), val(Cell9)))
                             t.Text = "";
                         break;
                     case "Cell2":
-                        if (checkDup(val((TextBox)sender), val(Cell1), val(Cell3), val(Cell4), val(Cell5), val(Cell6), val(Cell7), val(Cell8), val(Cell9)))
+                        if (checkDup(val(t), val(Cell1), val(Cell3), val(Cell4), val(Cell5), val(Cell6), val(Cell7), val(Cell8), val(Cell9)))
                             t.Text = "";
                         break;
                     case "Cell3":
-                        if (checkDup(val((TextBox)sender), val(Cell1), val(Cell2), val(Cell4), val(Cell5), val(Cell6), val(Cell7), val(Cell8), val(Cell9)))
+                        if (checkDup(val(t), val(Cell1), val(Cell2), val(Cell4), val(Cell5), val(Cell6), val(Cell7), val(Cell8), val(Cell9)))
                             t.Text = "";
                         break;
                     case "Cell4":
-                        if (checkDup(val((TextBox)sender), val(Cell1), val(Cell2), val(Cell3), val(Cell5), val(Cell6), val(Cell7), val(Cell8), val(Cell9)))
+                        if (checkDup(val(t), val(Cell1), val(Cell2), val(Cell3), val(Cell5), val(Cell6), val(Cell7), val(Cell8), val(Cell9)))
                             t.Text = "";
                         break;
                     case "Cell5":
-                        if (checkDup(val((TextBox)sender), val(Cell1), val(Cell2), val(Cell3), val(Cell4), val(Cell6), val(Cell7), val(Cell8), val(Cell9)))
+                        if (checkDup(val(t), val(Cell1), val(Cell2), val(Cell3), val(Cell4), val(Cell6), val(Cell7), val(Cell8), val(Cell9)))
                             t.Text = "";
                         break;
                     case "Cell6":
-                        if (checkDup(val((TextBox)sender), val(Cell1), val(Cell2), val(Cell3), val(Cell4), val(Cell5), val(Cell7), val(Cell8), val(Cell9)))
+                        if (checkDup(val(t), val(Cell1), val(Cell2), val(Cell3), val(Cell4), val(Cell5), val(Cell7), val(Cell8), val(Cell9)))
                             t.Text = "";
                         break;
                     case "Cell7":
-                        if (checkDup(val((TextBox)sender), val(Cell1), val(Cell2), val(Cell3), val(Cell4), val(Cell5), val(Cell6), val(Cell8), val(Cell9)))
+                        if (checkDup(val(t), val(Cell1), val(Cell2), val(Cell3), val(Cell4), val(Cell5), val(Cell6), val(Cell8), val(Cell9)))
                             t.Text = "";
                         break;
                     case "Cell8":
-                        if (checkDup(val((TextBox)sender), val(Cell1), val(Cell2), val(Cell3), val(Cell4), val(Cell5), val(Cell6), val(Cell7), val(Cell9)))
+                        if (checkDup(val(t), val(Cell1), val(Cell2), val(Cell3), val(Cell4), val(Cell5), val(Cell6), val(Cell7), val(Cell9)))
                             t.Text = "";
                         break;
                     case "Cell9":
-                        if (checkDup(val((TextBox)sender), val(Cell1), val(Cell2), val(Cell3), val(Cell4), val(Cell5), val(Cell6), val(Cell7), val(Cell8)))
+                        if (checkDup(val(t), val(Cell1), val(Cell2), val(Cell3), val(Cell4), val(Cell5), val(Cell6), val(Cell7), val(Cell8)))
                             t.Text = "";
                         break;
                 }                
