@@ -135,16 +135,13 @@ namespace Plat15Teen
         /// </summary>
         private void s_TextChanged(object sender, TextChangedEventArgs e)
         {
-            SolidColorBrush gBrush = new SolidColorBrush(Colors.Green);
-            SolidColorBrush wBrush = new SolidColorBrush(Colors.Transparent);
-            SolidColorBrush rBrush = new SolidColorBrush(Colors.Red);
             TextBox t = (TextBox)sender;
             if (val(t) == 15)
-                t.Background = gBrush;
+                t.Background = new SolidColorBrush(Colors.Green);
             else if (val(t) > 15)
-                t.Background = rBrush;
+                t.Background = new SolidColorBrush(Colors.Red);
             else
-                t.Background = wBrush;
+                t.Background = new SolidColorBrush(Colors.Transparent);
         }
 
         /// <summary>
